@@ -49,11 +49,13 @@ namespace SocketIOClient
 
 			if(ToConsole == null)
 			{
-				// The colour argument is ignored; text is written in the current console colour.
-				ToConsole += (c, d) =>
+				ToConsole += (c, d) => OneThreadAtATime(() =>
 				{
+					var colour = Console.ForegroundColor;
+					Console.ForegroundColor = d;
 					Console.WriteLine(c);
-				};
+					Console.ForegroundColor = colour;
+				}, _writeLock);
 			}
 		}
 
