@@ -41,20 +41,20 @@ namespace SocketIOClient
 		{
 			if(OnDebug == null)
 			{
-				OnDebug += c =>
+				OnDebug += message =>
 				{
-					Console.WriteLine(c);
+					Console.WriteLine(message);
 				};
 			}
 
 			if(ToConsole == null)
 			{
-				ToConsole += (c, d) => OneThreadAtATime(() =>
+				ToConsole += (text, colour) => OneThreadAtATime(() =>
 				{
-					var colour = Console.ForegroundColor;
-					Console.ForegroundColor = d;
-					Console.WriteLine(c);
+					var previous = Console.ForegroundColor;
 					Console.ForegroundColor = colour;
+					Console.WriteLine(text);
+					Console.ForegroundColor = previous;
 				}, _writeLock);
 			}
 		}
